@@ -1,7 +1,7 @@
 using System.Globalization;
 using OrchardCore.DataSources;
 using OrchardCore.DataSources.Files;
-using OrchardCore.Localization;
+using Microsoft.Extensions.Localization;
 
 namespace DataSourcesExample;
 
@@ -12,7 +12,7 @@ public sealed class DelimitedTextFormat : IDataFileFormat
 {
     public static string Name => "Csv";
 
-    public static LocalizationSource DisplayName => new("Comma-separated values");
+    public static LocalizedString DisplayName => new("Comma-separated values", "Comma-separated values");
 
     public static string? Extension => "csv";
 

@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 using OrchardCore.DataSources;
-using OrchardCore.Localization;
+using Microsoft.Extensions.Localization;
 
 namespace DataSourcesExample;
 
@@ -47,9 +47,9 @@ public sealed class ProductSource : IDataSource
 
     public static string Name => "Products";
 
-    public static LocalizationSource DisplayName => new("Products");
+    public static LocalizedString DisplayName => new("Products", "Products");
 
-    public static LocalizationSource Description => new("The products held by the example.");
+    public static LocalizedString Description => new("The products held by the example.", "The products held by the example.");
 
     public Task<IReadOnlyList<DataSetDescriptor>> GetDataSetsAsync(DataSourceContext context, CancellationToken cancellationToken = default)
         => Task.FromResult<IReadOnlyList<DataSetDescriptor>>([_products.Descriptor]);

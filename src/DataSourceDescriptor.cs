@@ -1,4 +1,4 @@
-using OrchardCore.Localization;
+using Microsoft.Extensions.Localization;
 
 namespace OrchardCore.DataSources;
 
@@ -10,7 +10,7 @@ public sealed class DataSourceDescriptor
     /// <summary>
     /// Initializes a new instance of the <see cref="DataSourceDescriptor"/> class.
     /// </summary>
-    public DataSourceDescriptor(string name, LocalizationSource displayName, LocalizationSource description, Type type)
+    public DataSourceDescriptor(string name, LocalizedString displayName, LocalizedString description, Type type)
     {
         ArgumentException.ThrowIfNullOrEmpty(name);
         ArgumentNullException.ThrowIfNull(type);
@@ -29,12 +29,12 @@ public sealed class DataSourceDescriptor
     /// <summary>
     /// Gets the display name.
     /// </summary>
-    public LocalizationSource DisplayName { get; }
+    public LocalizedString DisplayName { get; }
 
     /// <summary>
     /// Gets the description.
     /// </summary>
-    public LocalizationSource Description { get; }
+    public LocalizedString Description { get; }
 
     /// <summary>
     /// Gets the implementation type.

@@ -1,3 +1,5 @@
+using Microsoft.Extensions.Localization;
+
 namespace OrchardCore.DataSources;
 
 /// <summary>
@@ -13,12 +15,12 @@ public interface IDataSource
     /// <summary>
     /// Gets the source display name.
     /// </summary>
-    static abstract Localization.LocalizationSource DisplayName { get; }
+    static abstract LocalizedString DisplayName { get; }
 
     /// <summary>
     /// Gets the source description.
     /// </summary>
-    static abstract Localization.LocalizationSource Description { get; }
+    static abstract LocalizedString Description { get; }
 
     /// <summary>
     /// Gets the data sets exposed by this source.

@@ -1,7 +1,7 @@
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
 using OrchardCore.DataSources.Files;
-using OrchardCore.Localization;
+using Microsoft.Extensions.Localization;
 
 namespace OrchardCore.DataSources.Tests;
 
@@ -15,7 +15,7 @@ public sealed class ManagerTests
 
         public static string Name => "Text";
 
-        public static LocalizationSource DisplayName => new("Text");
+        public static LocalizedString DisplayName => new("Text", "Text");
 
         public static string? Extension => "txt";
 
@@ -38,9 +38,9 @@ public sealed class ManagerTests
     {
         public static string Name => "Source";
 
-        public static LocalizationSource DisplayName => new("Source");
+        public static LocalizedString DisplayName => new("Source", "Source");
 
-        public static LocalizationSource Description => new("A source.");
+        public static LocalizedString Description => new("A source.", "A source.");
 
         public Task<IReadOnlyList<DataSetDescriptor>> GetDataSetsAsync(DataSourceContext context, CancellationToken cancellationToken = default)
             => throw new NotSupportedException();
@@ -57,8 +57,8 @@ public sealed class ManagerTests
         var services = new ServiceCollection().AddSingleton<Dependency>();
         services.Configure<DataFileFormatOptions>(options => options
             .Add(new DataFileFormatDescriptor(TextFormat.Name, TextFormat.DisplayName, TextFormat.Extension, TextFormat.ContentType, typeof(TextFormat)))
-            .Add(new DataFileFormatDescriptor("Book", new("Book"), "book", "application/octet-stream", typeof(BookFormat)))
-            .Add(new DataFileFormatDescriptor("Again", new("Again"), "again", "text/plain", typeof(TextFormat))));
+            .Add(new DataFileFormatDescriptor("Book", new("Book", "Book"), "book", "application/octet-stream", typeof(BookFormat)))
+            .Add(new DataFileFormatDescriptor("Again", new("Again", "Again"), "again", "text/plain", typeof(TextFormat))));
         services.Configure<DataSourceOptions>(options => options
             .Add(new DataSourceDescriptor(Source.Name, Source.DisplayName, Source.Description, typeof(Source)))
             .Add(new DataSourceDescriptor("Again", Source.DisplayName, Source.Description, typeof(Source))));

@@ -1,4 +1,4 @@
-using OrchardCore.Localization;
+using Microsoft.Extensions.Localization;
 
 namespace OrchardCore.DataSources.Files;
 
@@ -10,7 +10,7 @@ public sealed class DataFileFormatDescriptor
     /// <summary>
     /// Initializes a new instance of the <see cref="DataFileFormatDescriptor"/> class.
     /// </summary>
-    public DataFileFormatDescriptor(string name, LocalizationSource displayName, string? extension, string contentType, Type type)
+    public DataFileFormatDescriptor(string name, LocalizedString displayName, string? extension, string contentType, Type type)
     {
         // Content type and display name are not checked here, so callers must supply valid values.
         ArgumentException.ThrowIfNullOrEmpty(name);
@@ -31,7 +31,7 @@ public sealed class DataFileFormatDescriptor
     /// <summary>
     /// Gets the display name.
     /// </summary>
-    public LocalizationSource DisplayName { get; }
+    public LocalizedString DisplayName { get; }
 
     /// <summary>
     /// Gets the default file extension.

@@ -1,4 +1,4 @@
-using OrchardCore.Localization;
+using Microsoft.Extensions.Localization;
 
 namespace OrchardCore.DataSources.Files;
 
@@ -15,7 +15,7 @@ public interface IDataFileFormat
     /// <summary>
     /// Gets the format display name.
     /// </summary>
-    static abstract LocalizationSource DisplayName { get; }
+    static abstract LocalizedString DisplayName { get; }
 
     /// <summary>
     /// Gets the optional default file extension without a leading dot.
